@@ -202,6 +202,39 @@ public class xml_parser
             }
         }
     }
+    public static unsafe xml_node read_xmltree_from_file(StreamReader sr)
+    {
+        if (sr == null) return null;
+        xml_node root = null, current = null;
+        string value = "";
+        read_value(sr, &value); // skip to the first tag
+        while (sr.Peek() >= 0)
+        {
+            string xml_tag = "", name = "", attributes = "";
+            while (sr.Peek() >= 0)
+            {
+                char c = (char)sr.Read();
+                xml_tag += c;
+                if (c == '>') break;
+            }
+            int res = interpret_tag(&xml_tag, &name, &attributes);
+            read_value(sr, &value);
+            if (res == 1) // start tag
+            {
+                xml_node node = new xml_node(current, name, attributes, value);
+                if (current == null) root = node;
+                else current.children.Add(node);
+                current = node;
+            }
+            else if (res == 0 && current != null) current.children.Add(new xml_node(current, name, attributes, "")); // empty element
+            else if (res == 2 && current != null) // end tag
+            {
+                current = current.parent;
+                if (current == null) return root;
+            }
+        }
+        return root;
+    }
 };
 namespace FilterSpace
 {
