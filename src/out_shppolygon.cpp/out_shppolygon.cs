@@ -762,21 +762,21 @@ internal partial class Module1
     internal unsafe static shp_polygon_fileheader* InitializePolygonFileHeader(shp_polygon_fileheader* a, double x_min, double y_min, double x_max, double y_max)
     {
         *(int*)a = 170328064;
-        *(int*)((int)a + 28) = 1000;
-        *(int*)((int)a + 32) = 5;
-        *(int*)((int)a + 20) = 0;
-        *(int*)((int)a + 16) = 0;
-        *(int*)((int)a + 12) = 0;
-        *(int*)((int)a + 8) = 0;
-        *(int*)((int)a + 4) = 0;
-        *(double*)((int)a + 92) = 0.0;
-        *(double*)((int)a + 84) = 0.0;
-        *(double*)((int)a + 76) = 0.0;
-        *(double*)((int)a + 68) = 0.0;
-        *(double*)((int)a + 36) = x_min;
-        *(double*)((int)a + 52) = x_max;
-        *(double*)((int)a + 44) = y_min;
-        *(double*)((int)a + 60) = y_max;
+        *(int*)((byte*)a + 28) = 1000;
+        *(int*)((byte*)a + 32) = 5;
+        *(int*)((byte*)a + 20) = 0;
+        *(int*)((byte*)a + 16) = 0;
+        *(int*)((byte*)a + 12) = 0;
+        *(int*)((byte*)a + 8) = 0;
+        *(int*)((byte*)a + 4) = 0;
+        *(double*)((byte*)a + 92) = 0.0;
+        *(double*)((byte*)a + 84) = 0.0;
+        *(double*)((byte*)a + 76) = 0.0;
+        *(double*)((byte*)a + 68) = 0.0;
+        *(double*)((byte*)a + 36) = x_min;
+        *(double*)((byte*)a + 52) = x_max;
+        *(double*)((byte*)a + 44) = y_min;
+        *(double*)((byte*)a + 60) = y_max;
         return a;
     }
 

@@ -360,10 +360,12 @@ internal struct SHP_Polygon
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 100)]
+[StructLayout(LayoutKind.Explicit, Size = 100)]
 [NativeCppClass]
 internal struct shp_polygon_fileheader
 {
+    [FieldOffset(24)]
+    internal int file_length; // in 16-bit words, big-endian: InitializePolygonFileHeader leaves it to its caller
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 40)]

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.IO;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 
 public class xml_node : IDisposable
@@ -50,7 +52,7 @@ public class xml_node : IDisposable
     {
         try
         {
-            IntPtr xip = (IntPtr)Convert.ToInt32(this.value);
+            IntPtr xip = (IntPtr)Convert.ToInt64(this.value);
             *ip = xip;
         }
         catch (Exception e)
@@ -62,7 +64,7 @@ public class xml_node : IDisposable
     }
     public unsafe void XmlSetIntPtrValue(IntPtr ip)
     {
-        value = ((Int32)ip).ToString();
+        value = ((Int64)ip).ToString();
     }
     public void XmlAddTag(string tag)
     {
@@ -272,7 +274,7 @@ namespace FilterSpace
             fs.children.Add(new xml_node(fs, "Interleaved", "", ((Int32)Interleaved).ToString()));
             fs.children.Add(new xml_node(fs, "ChannelCount", "", ((Int32)ChannelCount).ToString()));
             fs.children.Add(new xml_node(fs, "PixelSize", "", ((Int32)PixelSize).ToString()));
-            fs.children.Add(new xml_node(fs, "Data", "", ((Int32)Data).ToString()));
+            fs.children.Add(new xml_node(fs, "Data", "", ((Int64)Data).ToString()));
             string str2 = "";
             fs.children.Add(new xml_node(fs, "ChannelsBitAllocation", str2, str2));
         }
@@ -299,6 +301,170 @@ namespace ImageSaver
         public static int GetAPIVersion()
         {
             return 1020000;
+        }
+        public static unsafe bool SaveImage(string filename, xml_node xn)
+        {
+            string[] names = { "Width", "Height", "Stride", "ChannelCount", "PixelSize" };
+            int* values = stackalloc int[names.Length];
+            xml_node node = null;
+            for (int i = 0; i < names.Length; i++)
+                if (!xn.XmlGetChildByName(&node, names[i]) || !node.XmlGetIntValue(values + i)) return DumpErrorMessage(names[i], xn);
+            IntPtr data;
+            if (!xn.XmlGetChildByName(&node, "Data") || !node.XmlGetIntPtrValue(&data)) return DumpErrorMessage("Data", xn);
+            if (values[3] != 1 || values[4] != 8) return DumpErrorMessage("8bpp image", xn);
+            int width = values[0], height = values[1], stride = values[2];
+            byte* pixels = (byte*)data;
+            bool[] occurs = new bool[256];
+            for (int r = 0; r < height; r++)
+                for (int c = 0; c < width; c++) occurs[pixels[r * stride + c]] = true;
+            // one Polygon record for each pixel value that occurs, 0 being background
+            List<int> recordvalues = new List<int>();
+            List<List<List<int[]>>> records = new List<List<List<int[]>>>();
+            for (int v = 1; v < 256; v++)
+                if (occurs[v])
+                {
+                    recordvalues.Add(v);
+                    records.Add(TracePolygonRings(pixels, width, height, stride, (byte)v));
+                }
+            int[] box = new int[4];
+            for (int i = 0; i < records.Count; i++)
+            {
+                int[] rbox = BoundingBox(records[i]);
+                for (int k = 0; k < 4; k++) box[k] = i == 0 ? rbox[k] : k < 2 ? Math.Min(box[k], rbox[k]) : Math.Max(box[k], rbox[k]);
+            }
+            shp_polygon_fileheader header;
+            Module1.InitializePolygonFileHeader(&header, box[0], box[1], box[2], box[3]);
+            string[] extensions = { ".shp", ".shx", ".dbf" };
+            foreach (string extension in extensions)
+            {
+                string path = Path.ChangeExtension(filename, extension);
+                try
+                {
+                    using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+                    {
+                        if (extension == ".dbf") WriteValueTable(bw, recordvalues);
+                        else WritePolygonFile(bw, header, records, extension == ".shx");
+                    }
+                }
+                catch (Exception)
+                {
+                    return DumpErrorMessage(path, xn);
+                }
+            }
+            xn.Dispose();
+            return true;
+        }
+        // The boundaries of the pixels that hold value: closed rings of the corners where they turn, the region to the right of
+        // each walk (outer rings clockwise, holes counter-clockwise); pixel (c, r) is the square [c, c+1] x [height-r-1, height-r]
+        private static unsafe List<List<int[]>> TracePolygonRings(byte* pixels, int width, int height, int stride, byte value)
+        {
+            int w1 = width + 1;
+            byte[] edges = new byte[w1 * (height + 1)]; // bit d: a boundary edge leaves the point in direction d (0 E, 1 S, 2 W, 3 N)
+            for (int r = 0; r < height; r++)
+                for (int c = 0; c < width; c++)
+                {
+                    if (pixels[r * stride + c] != value) continue;
+                    int top = height - r;
+                    if (r == 0 || pixels[(r - 1) * stride + c] != value) edges[top * w1 + c] |= 1;
+                    if (c == width - 1 || pixels[r * stride + c + 1] != value) edges[top * w1 + c + 1] |= 2;
+                    if (r == height - 1 || pixels[(r + 1) * stride + c] != value) edges[(top - 1) * w1 + c + 1] |= 4;
+                    if (c == 0 || pixels[r * stride + c - 1] != value) edges[(top - 1) * w1 + c] |= 8;
+                }
+            int[] dx = { 1, 0, -1, 0 }, dy = { 0, -1, 0, 1 };
+            byte[] unused = (byte[])edges.Clone();
+            List<List<int[]>> rings = new List<List<int[]>>();
+            for (int y = height; y >= 0; y--)
+                for (int x = 0; x <= width; x++)
+                    for (int d0 = 0; d0 < 4; d0++)
+                    {
+                        if ((unused[y * w1 + x] & (1 << d0)) == 0) continue;
+                        List<int[]> ring = new List<int[]>();
+                        int px = x, py = y, d = d0;
+                        do
+                        {
+                            unused[py * w1 + px] &= (byte)~(1 << d);
+                            px += dx[d];
+                            py += dy[d];
+                            // where two edges leave a point, the right turn keeps pixels that touch at a corner on separate rings
+                            int e = edges[py * w1 + px], nd = (e & (1 << (d + 1) % 4)) != 0 ? (d + 1) % 4 : (e & (1 << d)) != 0 ? d : (d + 3) % 4;
+                            if (nd != d) ring.Add(new int[] { px, py });
+                            d = nd;
+                        }
+                        while (px != x || py != y || d != d0);
+                        int[] last = ring[ring.Count - 1];
+                        if (last[0] == x && last[1] == y) ring.Insert(0, last); // start at the walk's first point where it is a corner
+                        else ring.Add(ring[0]);
+                        rings.Add(ring);
+                    }
+            return rings;
+        }
+        private static int[] BoundingBox(List<List<int[]>> rings)
+        {
+            int[] box = { int.MaxValue, int.MaxValue, int.MinValue, int.MinValue };
+            foreach (List<int[]> ring in rings)
+                foreach (int[] p in ring)
+                {
+                    box[0] = Math.Min(box[0], p[0]);
+                    box[1] = Math.Min(box[1], p[1]);
+                    box[2] = Math.Max(box[2], p[0]);
+                    box[3] = Math.Max(box[3], p[1]);
+                }
+            return box;
+        }
+        // .shp (records) or .shx (index): the header with the file's length, then per record its number and content
+        // length, or its offset and content length, in 16-bit words and big-endian; the .shp record's content little-endian
+        private static unsafe void WritePolygonFile(BinaryWriter bw, shp_polygon_fileheader header, List<List<List<int[]>>> records, bool index)
+        {
+            int[] lengths = new int[records.Count];
+            int words = 50;
+            for (int i = 0; i < records.Count; i++)
+            {
+                lengths[i] = 22 + 2 * records[i].Count + 8 * records[i].Sum(ring => ring.Count);
+                words += index ? 4 : 4 + lengths[i];
+            }
+            header.file_length = IPAddress.HostToNetworkOrder(words);
+            for (int i = 0; i < sizeof(shp_polygon_fileheader); i++) bw.Write(((byte*)&header)[i]);
+            int offset = 50;
+            for (int i = 0; i < records.Count; i++)
+            {
+                bw.Write(IPAddress.HostToNetworkOrder(index ? offset : i + 1));
+                bw.Write(IPAddress.HostToNetworkOrder(lengths[i]));
+                offset += 4 + lengths[i];
+                if (index) continue;
+                List<List<int[]>> rings = records[i];
+                bw.Write(5); // Polygon
+                foreach (int b in BoundingBox(rings)) bw.Write((double)b);
+                bw.Write(rings.Count);
+                bw.Write(rings.Sum(ring => ring.Count));
+                int first = 0;
+                foreach (List<int[]> ring in rings)
+                {
+                    bw.Write(first);
+                    first += ring.Count;
+                }
+                foreach (List<int[]> ring in rings)
+                    foreach (int[] p in ring)
+                    {
+                        bw.Write((double)p[0]);
+                        bw.Write((double)p[1]);
+                    }
+            }
+        }
+        // .dbf: a dBase III table with one numeric field VALUE (width 3, no decimals), a row per record
+        private static void WriteValueTable(BinaryWriter bw, List<int> values)
+        {
+            DateTime now = DateTime.Now;
+            bw.Write(new byte[] { 3, (byte)(now.Year - 1900), (byte)now.Month, (byte)now.Day });
+            bw.Write(values.Count);
+            bw.Write((short)65); // header: 32 bytes, one field descriptor of 32, the terminator
+            bw.Write((short)4); // record: the deletion flag and the field
+            bw.Write(new byte[20]);
+            bw.Write(Encoding.ASCII.GetBytes("VALUE\0\0\0\0\0\0N\0\0\0\0"));
+            bw.Write((byte)3);
+            bw.Write(new byte[15]);
+            bw.Write((byte)0x0D);
+            foreach (int v in values) bw.Write(Encoding.ASCII.GetBytes(" " + v.ToString().PadLeft(3)));
+            bw.Write((byte)0x1A);
         }
     };
 }
