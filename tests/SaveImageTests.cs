@@ -15,12 +15,13 @@ public class SaveImageTests
         0, 0, 0, 2, 0,
     };
 
-    static unsafe bool Save(string filename, byte[] pixels, int channelcount, int pixelsize)
+    static unsafe bool Save(string filename, byte[] pixels, int channelcount, int pixelsize, Action<xml_node> change = null)
     {
         var xn = new xml_node(null, "Image", "", "");
         fixed (byte* data = pixels)
         {
             FilterSpace.ImageFilterBase.CreateImageSetting(xn, "in", 5, 4, 5, 0, 1, channelcount, pixelsize, data);
+            change?.Invoke(xn);
             return ImageSaver.ImageSaver.SaveImage(filename, xn);
         }
     }
@@ -118,15 +119,36 @@ public class SaveImageTests
     }
 
     [Fact]
-    public void AnImageThatIsNot8bppReturnsFalseAndWritesNothing()
+    public void AnImageOfBackgroundOnlyGivesAnEmptyShapefile()
+    {
+        string filename = TempShp();
+        Assert.True(Save(filename, new byte[20], 1, 8));
+        byte[] shp = File.ReadAllBytes(filename);
+        Assert.Equal(100, shp.Length);
+        Assert.Equal(50, BigEndian(shp, 24));
+        Assert.Equal(new double[8], Doubles(shp, 36, 8));
+        Assert.Equal(100, new FileInfo(Path.ChangeExtension(filename, ".shx")).Length);
+        Assert.Equal(0, BitConverter.ToInt32(File.ReadAllBytes(Path.ChangeExtension(filename, ".dbf")), 4));
+    }
+
+    [Fact]
+    public void ErrorsReturnFalseAndWriteNothing()
     {
         string filename = TempShp();
         var timer = new Timer { Interval = 200 };
         timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { f.Close(); break; } };
         timer.Start();
-        bool saved = Save(filename, Example, 3, 24);
+
+        bool notEightBpp = Save(filename, Example, 3, 24);
+        bool missingSetting = Save(filename, Example, 1, 8, xn => xn.XmlRemoveChildByName("Height"));
+        bool noNumber = Save(filename, Example, 1, 8, xn => xn.XmlSetChildValueByName("Stride", "five", false));
+        bool unwritable = Save(Path.Combine(Path.GetDirectoryName(filename), "missing", "out.shp"), Example, 1, 8);
         timer.Stop();
-        Assert.False(saved);
-        Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(filename)));
+
+        Assert.False(notEightBpp);
+        Assert.False(missingSetting);
+        Assert.False(noNumber);
+        Assert.False(unwritable);
+        Assert.Empty(Directory.GetFileSystemEntries(Path.GetDirectoryName(filename)));
     }
 }

@@ -326,12 +326,7 @@ namespace ImageSaver
                     recordvalues.Add(v);
                     records.Add(TracePolygonRings(pixels, width, height, stride, (byte)v));
                 }
-            int[] box = new int[4];
-            for (int i = 0; i < records.Count; i++)
-            {
-                int[] rbox = BoundingBox(records[i]);
-                for (int k = 0; k < 4; k++) box[k] = i == 0 ? rbox[k] : k < 2 ? Math.Min(box[k], rbox[k]) : Math.Max(box[k], rbox[k]);
-            }
+            int[] box = records.Count == 0 ? new int[4] : BoundingBox(records.SelectMany(rings => rings).ToList());
             shp_polygon_fileheader header;
             Module1.InitializePolygonFileHeader(&header, box[0], box[1], box[2], box[3]);
             string[] extensions = { ".shp", ".shx", ".dbf" };
