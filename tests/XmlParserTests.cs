@@ -53,6 +53,11 @@ public class XmlParserTests
         Assert.Same(read, read.children[0].parent);
         Assert.Equal("x", read.children[1].value);
 
+        xml_node lone = Read("<?xml version=\"1.0\"?>\n<Image />\n");
+        Assert.NotNull(lone);
+        Assert.Equal("Image", lone.name);
+        Assert.Empty(lone.children);
+
         Assert.Null(Read(""));
         Assert.Null(Read("<?xml version=\"1.0\"?>\n"));
     }

@@ -219,6 +219,7 @@ public class xml_parser
                 xml_tag += c;
                 if (c == '>') break;
             }
+            bool declaration = xml_tag.StartsWith("?");
             int res = interpret_tag(&xml_tag, &name, &attributes);
             read_value(sr, &value);
             if (res == 1) // start tag
@@ -229,6 +230,7 @@ public class xml_parser
                 current = node;
             }
             else if (res == 0 && current != null) current.children.Add(new xml_node(current, name, attributes, "")); // empty element
+            else if (res == 0 && !declaration) return new xml_node(null, name, attributes, ""); // an empty root element
             else if (res == 2 && current != null) // end tag
             {
                 current = current.parent;
