@@ -364,14 +364,14 @@ internal partial class Module1
         appDomainState = (Progress.State)0;
     }
 
-    internal unsafe static void ReportDefaultAppDomainLoadFailure(LanguageSupport* a)
+    internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* a)
     {
         SetGcHandleMessage((GcHandleSlot*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void ReportUnloadRegistrationFailure(LanguageSupport* a)
+    internal unsafe static void RegisterForUnload(LanguageSupport* a)
     {
         SetGcHandleMessage((GcHandleSlot*)a, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(OnAppDomainUnload));
@@ -849,7 +849,7 @@ internal partial class Module1
         return (int*)((int)(_Pos * 4) + *(int*)((int)a + 4));
     }
 
-    internal unsafe static NativeInterop.StdIntMap.iterator* IntMapBeginIterator(NativeInterop.StdIntMap* a, NativeInterop.StdIntMap.iterator* b)
+    internal unsafe static NativeInterop.StdIntMap.iterator* IntMapEndIterator(NativeInterop.StdIntMap* a, NativeInterop.StdIntMap.iterator* b)
     {
         *(int*)((int)b + 4) = *(int*)((int)a + 4);
         *(int*)(b) = (int)a;
@@ -1023,7 +1023,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static sbyte* GetIntMapNodeValuePointer(NativeInterop.StdIntMapAllocator._Node* _Pnode)
+    internal unsafe static sbyte* GetIntMapNodeIsNilPointer(NativeInterop.StdIntMapAllocator._Node* _Pnode)
     {
         return (sbyte*)((int)_Pnode + 17);
     }
@@ -1084,7 +1084,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeInterop.StdIntMapAllocator._Node** GetIntMapRootSlot(NativeInterop.StdIntMap* a)
+    internal unsafe static NativeInterop.StdIntMapAllocator._Node** GetIntMapHeadLeftSlot(NativeInterop.StdIntMap* a)
     {
         return (NativeInterop.StdIntMapAllocator._Node**)*(int*)((int)a + 4);
     }
@@ -1094,7 +1094,7 @@ internal partial class Module1
         return (NativeInterop.StdIntMapAllocator._Node**)(*(int*)((int)a + 4) + 8);
     }
 
-    internal unsafe static NativeInterop.StdIntMapAllocator._Node** GetIntMapHeadLeftSlot(NativeInterop.StdIntMap* a)
+    internal unsafe static NativeInterop.StdIntMapAllocator._Node** GetIntMapRootSlot(NativeInterop.StdIntMap* a)
     {
         return (NativeInterop.StdIntMapAllocator._Node**)(*(int*)((int)a + 4) + 4);
     }
@@ -1122,7 +1122,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static sbyte* GetUIntSetNodeValuePointer(NativeInterop.StdUIntSetAllocator._Node* _Pnode)
+    internal unsafe static sbyte* GetUIntSetNodeIsNilPointer(NativeInterop.StdUIntSetAllocator._Node* _Pnode)
     {
         return (sbyte*)((int)_Pnode + 17);
     }
@@ -1154,12 +1154,12 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static NativeInterop.StdUIntSetAllocator._Node** GetUIntSetRootSlot(NativeInterop.StdUIntSet* a)
+    internal unsafe static NativeInterop.StdUIntSetAllocator._Node** GetUIntSetHeadLeftSlot(NativeInterop.StdUIntSet* a)
     {
         return (NativeInterop.StdUIntSetAllocator._Node**)*(int*)((int)a + 4);
     }
 
-    internal unsafe static NativeInterop.StdUIntSetAllocator._Node** GetUIntSetHeadLeftSlot(NativeInterop.StdUIntSet* a)
+    internal unsafe static NativeInterop.StdUIntSetAllocator._Node** GetUIntSetRootSlot(NativeInterop.StdUIntSet* a)
     {
         return (NativeInterop.StdUIntSetAllocator._Node**)(*(int*)((int)a + 4) + 4);
     }
@@ -1195,7 +1195,7 @@ internal partial class Module1
         return (uint)num2;
     }
 
-    internal unsafe static NativeInterop.StdPolygonVectorIterator* MakePolygonVectorIterator(NativeInterop.StdPolygonVector* a, NativeInterop.StdPolygonVectorIterator* b)
+    internal unsafe static NativeInterop.StdPolygonVectorIterator* PolygonVectorEnd(NativeInterop.StdPolygonVector* a, NativeInterop.StdPolygonVectorIterator* b)
     {
         SHP_Polygon** num = (SHP_Polygon**)*(int*)((int)a + 8);
         *(int*)b = 0;
@@ -1433,7 +1433,7 @@ internal partial class Module1
         return (uint*)((int)_Pnode + 12);
     }
 
-    internal unsafe static NativeInterop.StdUIntSet.iterator* CopyUIntSetIterator(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntSet.iterator* b)
+    internal unsafe static NativeInterop.StdUIntSet.iterator* UIntSetEndIterator(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntSet.iterator* b)
     {
         *(int*)((int)b + 4) = *(int*)((int)a + 4);
         *(int*)(b) = (int)a;
@@ -1458,7 +1458,7 @@ internal partial class Module1
         return b;
     }
 
-    internal unsafe static NativeInterop.StdUIntSet.iterator* InsertUIntSetHint(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntSet.iterator* b, uint* _Keyval)
+    internal unsafe static NativeInterop.StdUIntSet.iterator* InsertUIntSet(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntSet.iterator* b, uint* _Keyval)
     {
         NativeInterop.StdUIntSetAllocator._Node* num = InsertUIntSetNode(a, _Keyval);
         *(int*)b = 0;
@@ -1476,7 +1476,7 @@ internal partial class Module1
         return (NativeInterop.StdUIntSetAllocator._Node**)(*(int*)((int)a + 4) + 8);
     }
 
-    internal unsafe static NativeInterop.UIntSetTraits* InitializeDequeAllocator(NativeInterop.UIntSetTraits* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
+    internal unsafe static NativeInterop.UIntSetTraits* InitializeUIntSetTraits(NativeInterop.UIntSetTraits* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
     {
         return a;
     }
@@ -1578,7 +1578,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static NativeInterop.StdPolygonVectorIterator* CreatePolygonVectorIterator(NativeInterop.StdPolygonVectorIterator* a, SHP_Polygon** _Ptr, NativeInterop._Container_base* _Pvector)
+    internal unsafe static NativeInterop.StdPolygonVectorIterator* MakePolygonVectorIterator(NativeInterop.StdPolygonVectorIterator* a, SHP_Polygon** _Ptr, NativeInterop._Container_base* _Pvector)
     {
         *(int*)a = 0;
         if (_Pvector == null || (uint)(*(int*)((int)_Pvector + 4)) > (uint)_Ptr || (uint)_Ptr > (uint)(*(int*)((int)_Pvector + 8)))
@@ -1628,7 +1628,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static int UIntSetDistance(NativeInterop.StdIntVectorConstIterator* a, NativeInterop.StdIntVectorConstIterator* _Right)
+    internal unsafe static int IntVectorConstIteratorDistance(NativeInterop.StdIntVectorConstIterator* a, NativeInterop.StdIntVectorConstIterator* _Right)
     {
         uint num = (uint)(*(int*)a);
         if (num == 0 || (int)num != *(int*)_Right)
@@ -1679,7 +1679,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static NativeInterop.StdPolygonVectorConstIterator* MakePolygonSetIterator(NativeInterop.StdPolygonVectorConstIterator* a, SHP_Polygon** _Ptr, NativeInterop._Container_base* _Pvector)
+    internal unsafe static NativeInterop.StdPolygonVectorConstIterator* MakePolygonVectorConstIterator(NativeInterop.StdPolygonVectorConstIterator* a, SHP_Polygon** _Ptr, NativeInterop._Container_base* _Pvector)
     {
         *(int*)a = 0;
         if (_Pvector == null || (uint)(*(int*)((int)_Pvector + 4)) > (uint)_Ptr || (uint)_Ptr > (uint)(*(int*)((int)_Pvector + 8)))
@@ -1691,7 +1691,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static int PolygonSetDistance(NativeInterop.StdPolygonVectorConstIterator* a, NativeInterop.StdPolygonVectorConstIterator* _Right)
+    internal unsafe static int PolygonVectorConstIteratorDistance(NativeInterop.StdPolygonVectorConstIterator* a, NativeInterop.StdPolygonVectorConstIterator* _Right)
     {
         uint num = (uint)(*(int*)a);
         if (num == 0 || (int)num != *(int*)_Right)
@@ -1761,17 +1761,17 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static NativeInterop.IntMapCompareBase* ForwardStringAllocator(NativeInterop.IntMapCompareBase* a, NativeInterop.StdIntLess _Parg)
+    internal unsafe static NativeInterop.IntMapCompareBase* InitializeIntMapCompareBase(NativeInterop.IntMapCompareBase* a, NativeInterop.StdIntLess _Parg)
     {
         return a;
     }
 
-    internal unsafe static NativeInterop.UIntSetCompareBase* ForwardStringAllocatorRef(NativeInterop.UIntSetCompareBase* a, NativeInterop.StdUIntLess _Parg)
+    internal unsafe static NativeInterop.UIntSetCompareBase* InitializeUIntSetCompareBase(NativeInterop.UIntSetCompareBase* a, NativeInterop.StdUIntLess _Parg)
     {
         return a;
     }
 
-    internal unsafe static int* MoveIntRangeBackward(int* _First, int* _Last, int* _Dest)
+    internal unsafe static int* CopyIntRange(int* _First, int* _Last, int* _Dest)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -1851,7 +1851,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* MoveIntRangeBackwardDest(int* _First, int* _Last, int* _Dest)
+    internal unsafe static int* MoveIntRangeBackward(int* _First, int* _Last, int* _Dest)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -1924,12 +1924,12 @@ internal partial class Module1
         return num3;
     }
 
-    internal unsafe static NativeInterop.IntMapNodePointerAllocator* AssignStdStringAllocator(NativeInterop.IntMapNodePointerAllocator* a, NativeInterop.NativeRecordA* b)
+    internal unsafe static NativeInterop.IntMapNodePointerAllocator* CopyIntMapNodePointerAllocator(NativeInterop.IntMapNodePointerAllocator* a, NativeInterop.NativeRecordA* b)
     {
         return a;
     }
 
-    internal unsafe static NativeInterop.UIntSetNodePointerAllocator* AssignStdStringSet(NativeInterop.UIntSetNodePointerAllocator* a, NativeInterop.NativeRecordC* b)
+    internal unsafe static NativeInterop.UIntSetNodePointerAllocator* CopyUIntSetNodePointerAllocator(NativeInterop.UIntSetNodePointerAllocator* a, NativeInterop.NativeRecordC* b)
     {
         return a;
     }
@@ -1938,7 +1938,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static NativeInterop.IntMapNodeAllocator* AssignDequeAllocator(NativeInterop.IntMapNodeAllocator* a, NativeInterop.NativeRecordA* b)
+    internal unsafe static NativeInterop.IntMapNodeAllocator* CopyIntMapNodeAllocator(NativeInterop.IntMapNodeAllocator* a, NativeInterop.NativeRecordA* b)
     {
         return a;
     }
@@ -1951,7 +1951,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeInterop.UIntSetNodeAllocator* AssignDequeIterator(NativeInterop.UIntSetNodeAllocator* a, NativeInterop.NativeRecordC* b)
+    internal unsafe static NativeInterop.UIntSetNodeAllocator* CopyUIntSetNodeAllocator(NativeInterop.UIntSetNodeAllocator* a, NativeInterop.NativeRecordC* b)
     {
         return a;
     }
