@@ -967,7 +967,7 @@ internal partial class Module1
         {
             ThrowIntVectorLengthError();
         }
-        int* num = AllocateInts((NativeInterop.NativeRecordA*)a, _Capacity);
+        int* num = AllocateInts((NativeInterop.StdIntAllocator*)a, _Capacity);
         *(int*)((int)a + 4) = (int)num;
         *(int*)((int)a + 8) = (int)num;
         *(int*)((int)a + 12) = (int)(_Capacity * 4 + (uint)num);
@@ -1007,18 +1007,18 @@ internal partial class Module1
         return (int*)((int)(_Count * 4) + (int)_Ptr);
     }
 
-    internal unsafe static NativeInterop.IntVectorAllocatorBase* ForwardIntAllocator(NativeInterop.IntVectorAllocatorBase* a, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static NativeInterop.IntVectorAllocatorBase* ForwardIntAllocator(NativeInterop.IntVectorAllocatorBase* a, NativeInterop.StdIntAllocator* _Al)
     {
         return a;
     }
 
-    internal unsafe static NativeInterop.NativeRecordA* CopyIntAllocator(NativeInterop.NativeRecordA* a)
+    internal unsafe static NativeInterop.StdIntAllocator* CopyIntAllocator(NativeInterop.StdIntAllocator* a)
     {
         return a;
     }
 
     [SpecialName]
-    internal unsafe static NativeInterop.NativeRecordA* CopyIntAllocator(NativeInterop.NativeRecordA* a, NativeInterop.NativeRecordA* b)
+    internal unsafe static NativeInterop.StdIntAllocator* CopyIntAllocator(NativeInterop.StdIntAllocator* a, NativeInterop.StdIntAllocator* b)
     {
         return a;
     }
@@ -1043,7 +1043,7 @@ internal partial class Module1
         return (NativeInterop.StdIntMapAllocator._Node**)((int)_Pnode + 8);
     }
 
-    internal unsafe static NativeInterop.StdIntMap* InitializeIntMap(NativeInterop.StdIntMap* a, NativeInterop.StdIntLess* _Parg, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static NativeInterop.StdIntMap* InitializeIntMap(NativeInterop.StdIntMap* a, NativeInterop.StdIntLess* _Parg, NativeInterop.StdIntAllocator* _Al)
     {
         NativeInterop.StdIntMapAllocator._Node* num = CreateIntMapHeadNode(a);
         *(int*)((int)a + 4) = (int)num;
@@ -1142,7 +1142,7 @@ internal partial class Module1
         return (NativeInterop.StdUIntSetAllocator._Node**)((int)_Pnode + 8);
     }
 
-    internal unsafe static NativeInterop.StdUIntSet* InitializeUIntSet(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
+    internal unsafe static NativeInterop.StdUIntSet* InitializeUIntSet(NativeInterop.StdUIntSet* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.StdUIntAllocator* _Al)
     {
         NativeInterop.StdUIntSetAllocator._Node* num = CreateUIntSetHeadNode(a);
         *(int*)((int)a + 4) = (int)num;
@@ -1169,7 +1169,7 @@ internal partial class Module1
         return _Val;
     }
 
-    internal unsafe static NativeInterop.NativeRecordC* CopyUIntAllocator(NativeInterop.NativeRecordC* a)
+    internal unsafe static NativeInterop.StdUIntAllocator* CopyUIntAllocator(NativeInterop.StdUIntAllocator* a)
     {
         return a;
     }
@@ -1222,7 +1222,7 @@ internal partial class Module1
         {
             ThrowPolygonVectorLengthError();
         }
-        SHP_Polygon** num = AllocatePolygons((NativeInterop.NativeRecordB*)a, _Capacity);
+        SHP_Polygon** num = AllocatePolygons((NativeInterop.StdPolygonAllocator*)a, _Capacity);
         *(int*)((int)a + 4) = (int)num;
         *(int*)((int)a + 8) = (int)num;
         *(int*)((int)a + 12) = (int)(_Capacity * 4 + (uint)num);
@@ -1258,18 +1258,18 @@ internal partial class Module1
         return (SHP_Polygon**)((int)(_Count * 4) + (int)_Ptr);
     }
 
-    internal unsafe static NativeInterop.PolygonVectorAllocatorBase* BindPolygonAllocator(NativeInterop.PolygonVectorAllocatorBase* a, NativeInterop.NativeRecordB* _Al)
+    internal unsafe static NativeInterop.PolygonVectorAllocatorBase* BindPolygonAllocator(NativeInterop.PolygonVectorAllocatorBase* a, NativeInterop.StdPolygonAllocator* _Al)
     {
         return a;
     }
 
-    internal unsafe static NativeInterop.NativeRecordB* CopyPolygonAllocator(NativeInterop.NativeRecordB* a)
+    internal unsafe static NativeInterop.StdPolygonAllocator* CopyPolygonAllocator(NativeInterop.StdPolygonAllocator* a)
     {
         return a;
     }
 
     [SpecialName]
-    internal unsafe static NativeInterop.NativeRecordB* CopyPolygonAllocator(NativeInterop.NativeRecordB* a, NativeInterop.NativeRecordB* b)
+    internal unsafe static NativeInterop.StdPolygonAllocator* CopyPolygonAllocator(NativeInterop.StdPolygonAllocator* a, NativeInterop.StdPolygonAllocator* b)
     {
         return a;
     }
@@ -1353,7 +1353,7 @@ internal partial class Module1
         return 1073741823u;
     }
 
-    internal unsafe static void FreeIntAllocatorStorage(NativeInterop.NativeRecordA* a, int* _Ptr, uint __unnamed001)
+    internal unsafe static void FreeIntAllocatorStorage(NativeInterop.StdIntAllocator* a, int* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
@@ -1378,7 +1378,7 @@ internal partial class Module1
         return 1073741823u;
     }
 
-    internal unsafe static NativeInterop.IntMapTraits* InitializeIntMapTraits(NativeInterop.IntMapTraits* a, NativeInterop.StdIntLess* _Parg, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static NativeInterop.IntMapTraits* InitializeIntMapTraits(NativeInterop.IntMapTraits* a, NativeInterop.StdIntLess* _Parg, NativeInterop.StdIntAllocator* _Al)
     {
         return a;
     }
@@ -1476,13 +1476,13 @@ internal partial class Module1
         return (NativeInterop.StdUIntSetAllocator._Node**)(*(int*)((int)a + 4) + 8);
     }
 
-    internal unsafe static NativeInterop.UIntSetTraits* InitializeUIntSetTraits(NativeInterop.UIntSetTraits* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
+    internal unsafe static NativeInterop.UIntSetTraits* InitializeUIntSetTraits(NativeInterop.UIntSetTraits* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.StdUIntAllocator* _Al)
     {
         return a;
     }
 
     [SpecialName]
-    internal unsafe static NativeInterop.NativeRecordC* CopyUIntAllocator(NativeInterop.NativeRecordC* a, NativeInterop.NativeRecordC* b)
+    internal unsafe static NativeInterop.StdUIntAllocator* CopyUIntAllocator(NativeInterop.StdUIntAllocator* a, NativeInterop.StdUIntAllocator* b)
     {
         return a;
     }
@@ -1518,7 +1518,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void FreePolygonAllocatorStorage(NativeInterop.NativeRecordB* a, SHP_Polygon** _Ptr, uint __unnamed001)
+    internal unsafe static void FreePolygonAllocatorStorage(NativeInterop.StdPolygonAllocator* a, SHP_Polygon** _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
@@ -1618,12 +1618,12 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static uint GetAllocatorMaxSize(NativeInterop.NativeRecordA* a)
+    internal unsafe static uint GetAllocatorMaxSize(NativeInterop.StdIntAllocator* a)
     {
         return 1073741823u;
     }
 
-    internal unsafe static NativeInterop.DequeAllocator* MakeDequeAllocator(NativeInterop.DequeAllocator* a, NativeInterop.StdIntLess* _Parg, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static NativeInterop.DequeAllocator* MakeDequeAllocator(NativeInterop.DequeAllocator* a, NativeInterop.StdIntLess* _Parg, NativeInterop.StdIntAllocator* _Al)
     {
         return a;
     }
@@ -1654,12 +1654,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeInterop.DequeIterator* InitializeDequeIterator(NativeInterop.DequeIterator* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
+    internal unsafe static NativeInterop.DequeIterator* InitializeDequeIterator(NativeInterop.DequeIterator* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.StdUIntAllocator* _Al)
     {
         return a;
     }
 
-    internal unsafe static uint GetUIntAllocatorMaxSize(NativeInterop.NativeRecordC* a)
+    internal unsafe static uint GetUIntAllocatorMaxSize(NativeInterop.StdUIntAllocator* a)
     {
         return 1073741823u;
     }
@@ -1668,7 +1668,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static uint GetPolygonAllocatorMaxSize(NativeInterop.NativeRecordB* a)
+    internal unsafe static uint GetPolygonAllocatorMaxSize(NativeInterop.StdPolygonAllocator* a)
     {
         return 1073741823u;
     }
@@ -1729,7 +1729,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static NativeInterop.StdIntMapAllocator* InitializeRawAllocator(NativeInterop.StdIntMapAllocator* a, NativeInterop.StdIntLess* _Parg, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static NativeInterop.StdIntMapAllocator* InitializeRawAllocator(NativeInterop.StdIntMapAllocator* a, NativeInterop.StdIntLess* _Parg, NativeInterop.StdIntAllocator* _Al)
     {
         return a;
     }
@@ -1742,7 +1742,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeInterop.StdUIntSetAllocator* InitializeSetAllocator(NativeInterop.StdUIntSetAllocator* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.NativeRecordC* _Al)
+    internal unsafe static NativeInterop.StdUIntSetAllocator* InitializeSetAllocator(NativeInterop.StdUIntSetAllocator* a, NativeInterop.StdUIntLess* _Parg, NativeInterop.StdUIntAllocator* _Al)
     {
         return a;
     }
@@ -1789,11 +1789,11 @@ internal partial class Module1
         ComputeUIntSetRangeDistance(_First, _Last, _Off, bidirectional_iterator_tag);
     }
 
-    internal unsafe static void DestroyIntRange(int* _First, int* _Last, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static void DestroyIntRange(int* _First, int* _Last, NativeInterop.StdIntAllocator* _Al)
     {
     }
 
-    internal unsafe static void FillIntRange(int* _First, uint _Count, int* _Val, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static void FillIntRange(int* _First, uint _Count, int* _Val, NativeInterop.StdIntAllocator* _Al)
     {
         int* num = _First;
         uint num2 = _Count;
@@ -1809,7 +1809,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void FillPolygonRange(SHP_Polygon** _First, uint _Count, SHP_Polygon** _Val, NativeInterop.NativeRecordB* _Al)
+    internal unsafe static void FillPolygonRange(SHP_Polygon** _First, uint _Count, SHP_Polygon** _Val, NativeInterop.StdPolygonAllocator* _Al)
     {
         SHP_Polygon** num = _First;
         uint num2 = _Count;
@@ -1882,7 +1882,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void DestroyPolygonRange(SHP_Polygon** _First, SHP_Polygon** _Last, NativeInterop.NativeRecordB* _Al)
+    internal unsafe static void DestroyPolygonRange(SHP_Polygon** _First, SHP_Polygon** _Last, NativeInterop.StdPolygonAllocator* _Al)
     {
     }
 
@@ -1924,12 +1924,12 @@ internal partial class Module1
         return num3;
     }
 
-    internal unsafe static NativeInterop.IntMapNodePointerAllocator* CopyIntMapNodePointerAllocator(NativeInterop.IntMapNodePointerAllocator* a, NativeInterop.NativeRecordA* b)
+    internal unsafe static NativeInterop.IntMapNodePointerAllocator* CopyIntMapNodePointerAllocator(NativeInterop.IntMapNodePointerAllocator* a, NativeInterop.StdIntAllocator* b)
     {
         return a;
     }
 
-    internal unsafe static NativeInterop.UIntSetNodePointerAllocator* CopyUIntSetNodePointerAllocator(NativeInterop.UIntSetNodePointerAllocator* a, NativeInterop.NativeRecordC* b)
+    internal unsafe static NativeInterop.UIntSetNodePointerAllocator* CopyUIntSetNodePointerAllocator(NativeInterop.UIntSetNodePointerAllocator* a, NativeInterop.StdUIntAllocator* b)
     {
         return a;
     }
@@ -1938,7 +1938,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static NativeInterop.IntMapNodeAllocator* CopyIntMapNodeAllocator(NativeInterop.IntMapNodeAllocator* a, NativeInterop.NativeRecordA* b)
+    internal unsafe static NativeInterop.IntMapNodeAllocator* CopyIntMapNodeAllocator(NativeInterop.IntMapNodeAllocator* a, NativeInterop.StdIntAllocator* b)
     {
         return a;
     }
@@ -1951,7 +1951,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeInterop.UIntSetNodeAllocator* CopyUIntSetNodeAllocator(NativeInterop.UIntSetNodeAllocator* a, NativeInterop.NativeRecordC* b)
+    internal unsafe static NativeInterop.UIntSetNodeAllocator* CopyUIntSetNodeAllocator(NativeInterop.UIntSetNodeAllocator* a, NativeInterop.StdUIntAllocator* b)
     {
         return a;
     }
@@ -1997,11 +1997,11 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DestroyIntRange(int* _First, int* _Last, NativeInterop.NativeRecordA* _Al, NativeInterop._Scalar_ptr_iterator_tag __unnamed003)
+    internal unsafe static void DestroyIntRange(int* _First, int* _Last, NativeInterop.StdIntAllocator* _Al, NativeInterop._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
-    internal unsafe static void FillIntRangeScalar(int* _First, uint _Count, int* _Val, NativeInterop.NativeRecordA* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static void FillIntRangeScalar(int* _First, uint _Count, int* _Val, NativeInterop.StdIntAllocator* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         int* num = _First;
         uint num2 = _Count;
@@ -2023,7 +2023,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void FillPolygonRangeScalar(SHP_Polygon** _First, uint _Count, SHP_Polygon** _Val, NativeInterop.NativeRecordB* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static void FillPolygonRangeScalar(SHP_Polygon** _First, uint _Count, SHP_Polygon** _Val, NativeInterop.StdPolygonAllocator* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         SHP_Polygon** num = _First;
         uint num2 = _Count;
@@ -2039,7 +2039,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* MoveIntRangeChecked(int* _First, int* _Last, int* _Dest, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static int* MoveIntRangeChecked(int* _First, int* _Last, int* _Dest, NativeInterop.StdIntAllocator* _Al)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2082,11 +2082,11 @@ internal partial class Module1
         return num3;
     }
 
-    internal unsafe static void DestroyPolygonRange(SHP_Polygon** _First, SHP_Polygon** _Last, NativeInterop.NativeRecordB* _Al, NativeInterop._Scalar_ptr_iterator_tag __unnamed003)
+    internal unsafe static void DestroyPolygonRange(SHP_Polygon** _First, SHP_Polygon** _Last, NativeInterop.StdPolygonAllocator* _Al, NativeInterop._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
-    internal unsafe static SHP_Polygon** MovePolygonRangeChecked(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.NativeRecordB* _Al)
+    internal unsafe static SHP_Polygon** MovePolygonRangeChecked(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.StdPolygonAllocator* _Al)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2176,7 +2176,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* MoveIntRangeUndefinedChecked(int* _First, int* _Last, int* _Dest, NativeInterop.NativeRecordA* _Al, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static int* MoveIntRangeUndefinedChecked(int* _First, int* _Last, int* _Dest, NativeInterop.StdIntAllocator* _Al, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2200,7 +2200,7 @@ internal partial class Module1
         return num3;
     }
 
-    internal unsafe static SHP_Polygon** MovePolygonRangeUndefinedChecked(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.NativeRecordB* _Al, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static SHP_Polygon** MovePolygonRangeUndefinedChecked(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.StdPolygonAllocator* _Al, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2271,7 +2271,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* MoveIntRangeAllocator(int* _First, int* _Last, int* _Dest, NativeInterop.NativeRecordA* _Al)
+    internal unsafe static int* MoveIntRangeAllocator(int* _First, int* _Last, int* _Dest, NativeInterop.StdIntAllocator* _Al)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2283,7 +2283,7 @@ internal partial class Module1
         return (int*)num3;
     }
 
-    internal unsafe static SHP_Polygon** MovePolygonRangeAllocator(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.NativeRecordB* _Al)
+    internal unsafe static SHP_Polygon** MovePolygonRangeAllocator(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.StdPolygonAllocator* _Al)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2323,7 +2323,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* MoveIntRangeScalarAllocator(int* _First, int* _Last, int* _Dest, NativeInterop.NativeRecordA* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static int* MoveIntRangeScalarAllocator(int* _First, int* _Last, int* _Dest, NativeInterop.StdIntAllocator* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;
@@ -2335,7 +2335,7 @@ internal partial class Module1
         return (int*)num3;
     }
 
-    internal unsafe static SHP_Polygon** MovePolygonRangeScalarAllocator(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.NativeRecordB* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
+    internal unsafe static SHP_Polygon** MovePolygonRangeScalarAllocator(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.StdPolygonAllocator* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
     {
         int num = (int)_Last - (int)_First >> 2;
         int num2 = num * 4;

@@ -162,19 +162,19 @@ namespace NativeInterop
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeRecordA
+    internal struct StdIntAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeRecordB
+    internal struct StdPolygonAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeRecordC
+    internal struct StdUIntAllocator
     {
     }
 
@@ -455,10 +455,10 @@ internal partial class Module1
     public unsafe static extern void ReleasePolygonContents(SHP_Polygon* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public unsafe static extern int* AllocateInts(NativeInterop.NativeRecordA* p0, uint p1);
+    public unsafe static extern int* AllocateInts(NativeInterop.StdIntAllocator* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public unsafe static extern SHP_Polygon** AllocatePolygons(NativeInterop.NativeRecordB* p0, uint p1);
+    public unsafe static extern SHP_Polygon** AllocatePolygons(NativeInterop.StdPolygonAllocator* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public static extern void ThrowIntVectorLengthError();
