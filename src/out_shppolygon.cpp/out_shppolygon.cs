@@ -214,91 +214,39 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainInitialized()
     {
-        int a;
-        if (__native_dllmain_reason == uint.MaxValue)
-        {
-            a = 0;
-        }
-        else
-        {
-            a = 1;
-        }
-        byte b = unchecked((byte)a);
-        return b != 0;
+        return __native_dllmain_reason != uint.MaxValue;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainProcessAttach()
     {
-        byte b = unchecked((byte)((__native_dllmain_reason == 1) ? 1 : 0));
-        return b != 0;
+        return __native_dllmain_reason == 1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainProcessDetach()
     {
-        byte b = unchecked((byte)((__native_dllmain_reason == 0) ? 1 : 0));
-        return b != 0;
+        return __native_dllmain_reason == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsVcclrtInitialized()
     {
-        int a;
-        if (__native_vcclrit_reason == uint.MaxValue)
-        {
-            a = 0;
-        }
-        else
-        {
-            a = 1;
-        }
-        byte b = unchecked((byte)a);
-        return b != 0;
+        return __native_vcclrit_reason != uint.MaxValue;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ShouldSkipNativeInit()
     {
-        int b;
         if (__native_dllmain_reason == uint.MaxValue)
         {
-            b = 0;
+            return true;
         }
-        else
-        {
-            b = 1;
-        }
-
-        if (unchecked((byte)b) == 0)
+        if (__native_vcclrit_reason != uint.MaxValue)
         {
             return true;
         }
-        int f;
-        if (__native_vcclrit_reason == uint.MaxValue)
-        {
-            f = 0;
-        }
-        else
-        {
-            f = 1;
-        }
-
-        if (unchecked((byte)f) != 0)
-        {
-            return true;
-        }
-        int a;
-        if (unchecked((byte)((__native_dllmain_reason == 1) ? 1 : 0)) == 0 && unchecked((byte)((__native_dllmain_reason == 0) ? 1 : 0)) == 0)
-        {
-            a = 1;
-        }
-        else
-        {
-            a = 0;
-        }
-        byte c = unchecked((byte)a);
-        return c != 0;
+        return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
     }
 
     internal unsafe static int KeepCookieAlive(void* cookie)
@@ -310,17 +258,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeStartupRunning()
     {
-        int a;
-        if (IsNativeDllInitializing() && !nativeDllInitialized || IsNativeVcclrtInitializing() && !nativeVcclrtInitialized && (int)__native_startup_state == 0)
-        {
-            a = 1;
-        }
-        else
-        {
-            a = 0;
-        }
-        byte b = unchecked((byte)a);
-        return b != 0;
+        return IsNativeDllInitializing() && !nativeDllInitialized || IsNativeVcclrtInitializing() && !nativeVcclrtInitialized && (int)__native_startup_state == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -403,7 +341,7 @@ internal partial class Module1
         {
             bool flag = Interlocked.Decrement(ref uninitializerCount) == 0;
             _app_exit_callback();
-            if (unchecked((byte)(flag ? 1 : 0)) != 0)
+            if (flag)
             {
                 RunUninitializers();
             }
@@ -415,7 +353,7 @@ internal partial class Module1
     {
         try
         {
-            bool flag = (Interlocked.Decrement(ref uninitializerCount) == 0) ? true : false;
+            bool flag = Interlocked.Decrement(ref uninitializerCount) == 0;
             RunAppExitCallback();
             if (flag)
             {
@@ -449,7 +387,7 @@ internal partial class Module1
                 Interlocked.Increment(ref uninitializerCount);
                 flag = true;
             }
-            InitializeModuleCore((LanguageSupport*)a);
+            InitializeModuleCore(a);
         }
         catch (Exception innerException)
         {
@@ -465,7 +403,7 @@ internal partial class Module1
             {
                 ExitNativeDomain(a, null);
             }
-            ThrowModuleLoadException(GetGcHandleMessage((GcHandleSlot*)a), (Exception)null);
+            ThrowModuleLoadException(GetGcHandleMessage((GcHandleSlot*)a), null);
         }
     }
 
@@ -500,16 +438,14 @@ internal partial class Module1
     internal unsafe static GcHandleSlot* SetGcHandleMessage(GcHandleSlot* a, string t)
     {
         GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)a);
-        GCHandle gCHandle2 = gCHandle;
-        gCHandle2.Target = t;
+        gCHandle.Target = t;
         return a;
     }
 
     internal unsafe static string GetGcHandleMessage(GcHandleSlot* a)
     {
         GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)a);
-        GCHandle gCHandle2 = gCHandle;
-        return (string)gCHandle2.Target;
+        return (string)gCHandle.Target;
     }
 
     [DebuggerStepThrough]
@@ -527,24 +463,14 @@ internal partial class Module1
     internal unsafe static void SetHandleValue(object value)
     {
         handleSlot = null;
-        SetLockHandle((object)value);
+        SetLockHandle(value);
     }
 
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasHandleValue()
     {
-        int a;
-        if (GetLockHandle() == null)
-        {
-            a = 0;
-        }
-        else
-        {
-            a = 1;
-        }
-        byte b = unchecked((byte)a);
-        return b != 0;
+        return GetLockHandle() != null;
     }
 
     [DebuggerStepThrough]
@@ -554,7 +480,7 @@ internal partial class Module1
         {
             object value = new object();
             handleSlot = null;
-            SetLockHandle((object)value);
+            SetLockHandle(value);
             lockDepth = 0;
         }
         lockDepth = lockDepth + 1;
@@ -629,9 +555,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (EnsureAndCheckHandle() == flag)
+        if (EnsureAndCheckHandle())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             onExitBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
@@ -645,8 +570,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
-        if (EnsureAndCheckHandle() == flag)
+        if (EnsureAndCheckHandle())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
@@ -665,10 +589,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
     {
-        ModuleHandle moduleHandle = GetThisModuleHandle();
-        RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)(void*)methodToken);
-        IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
-        return (delegate*<void*>)functionPointer.ToPointer();
+        return (delegate*<void*>)GetThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer().ToPointer();
     }
 
     internal unsafe static void* @new(uint __unnamed000, void* _Where)
@@ -920,9 +841,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        byte b = unchecked((byte)((*(int*)((int)a + 4) == *(int*)((int)_Right + 4)) ? 1 : 0));
-        byte b2 = unchecked((byte)((b == 0) ? 1 : 0));
-        return b2 != 0;
+        return *(int*)((int)a + 4) != *(int*)((int)_Right + 4);
     }
 
     internal unsafe static uint IntVectorCapacity(NativeInterop.StdIntVector* a)
@@ -1107,7 +1026,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IntLessThan(NativeInterop.StdIntLess* a, int* _Left, int* _Right)
     {
-        return ((*_Left < *_Right) ? 1 : 0) != 0;
+        return *_Left < *_Right;
     }
 
     internal unsafe static NativeInterop.StdIntVectorIterator* MakeIntVectorIterator(NativeInterop.StdIntVectorIterator* a, int* _Ptr, NativeInterop._Container_base* _Pvector)
@@ -1177,7 +1096,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool UIntLessThan(NativeInterop.StdUIntLess* a, uint* _Left, uint* _Right)
     {
-        return (((uint)(*(int*)_Left) < (uint)(*(int*)_Right)) ? 1 : 0) != 0;
+        return *_Left < *_Right;
     }
 
     internal unsafe static uint PolygonVectorCapacity(NativeInterop.StdPolygonVector* a)
@@ -1300,7 +1219,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return ((*(int*)((int)a + 4) == *(int*)((int)_Right + 4)) ? 1 : 0) != 0;
+        return *(int*)((int)a + 4) == *(int*)((int)_Right + 4);
     }
 
     internal unsafe static NativeInterop.StdUIntSetAllocator._Node* GetUIntSetConstIteratorNode(NativeInterop.StdUIntSet.const_iterator* a)
@@ -1340,7 +1259,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return ((*(int*)((int)a + 4) == *(int*)((int)_Right + 4)) ? 1 : 0) != 0;
+        return *(int*)((int)a + 4) == *(int*)((int)_Right + 4);
     }
 
     internal unsafe static NativeInterop.StdIntMapAllocator._Node* GetIntMapConstIteratorNode(NativeInterop.StdIntMap.const_iterator* a)
@@ -1549,9 +1468,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        byte b = unchecked((byte)((*(int*)((int)a + 4) == *(int*)((int)_Right + 4)) ? 1 : 0));
-        byte b2 = unchecked((byte)((b == 0) ? 1 : 0));
-        return b2 != 0;
+        return *(int*)((int)a + 4) != *(int*)((int)_Right + 4);
     }
 
     internal unsafe static NativeInterop.StdIntMap.const_iterator* MakeIntMapConstIterator(NativeInterop.StdIntMap.const_iterator* a, NativeInterop.StdIntMapAllocator._Node* _Pnode, NativeInterop.StdIntMap* _Plist)
@@ -1785,8 +1702,7 @@ internal partial class Module1
 
     internal unsafe static void CountUIntSetRange(NativeInterop.StdUIntSet.iterator _First, NativeInterop.StdUIntSet.iterator _Last, uint* _Off)
     {
-        NativeInterop.bidirectional_iterator_tag bidirectional_iterator_tag = default(NativeInterop.bidirectional_iterator_tag);
-        ComputeUIntSetRangeDistance(_First, _Last, _Off, bidirectional_iterator_tag);
+        ComputeUIntSetRangeDistance(_First, _Last, _Off, default(NativeInterop.bidirectional_iterator_tag));
     }
 
     internal unsafe static void DestroyIntRange(int* _First, int* _Last, NativeInterop.StdIntAllocator* _Al)
@@ -1976,8 +1892,7 @@ internal partial class Module1
 
     internal unsafe static NativeInterop._Scalar_ptr_iterator_tag MakeScalarPtrIteratorTag(int** a, int** b)
     {
-        NativeInterop._Scalar_ptr_iterator_tag result = default(NativeInterop._Scalar_ptr_iterator_tag);
-        return result;
+        return default(NativeInterop._Scalar_ptr_iterator_tag);
     }
 
     internal unsafe static int* MoveIntRangeScalar(int* _First, int* _Last, int* _Dest, NativeInterop.random_access_iterator_tag __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
@@ -2019,8 +1934,7 @@ internal partial class Module1
 
     internal unsafe static NativeInterop._Scalar_ptr_iterator_tag MakeScalarPointerTag(SHP_Polygon*** a, SHP_Polygon*** b)
     {
-        NativeInterop._Scalar_ptr_iterator_tag result = default(NativeInterop._Scalar_ptr_iterator_tag);
-        return result;
+        return default(NativeInterop._Scalar_ptr_iterator_tag);
     }
 
     internal unsafe static void FillPolygonRangeScalar(SHP_Polygon** _First, uint _Count, SHP_Polygon** _Val, NativeInterop.StdPolygonAllocator* __unnamed003, NativeInterop._Scalar_ptr_iterator_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
@@ -2066,8 +1980,7 @@ internal partial class Module1
 
     internal unsafe static NativeInterop._Undefined_move_tag MakeUndefinedMoveTag(int** a)
     {
-        NativeInterop._Undefined_move_tag result = default(NativeInterop._Undefined_move_tag);
-        return result;
+        return default(NativeInterop._Undefined_move_tag);
     }
 
     internal unsafe static int* MoveIntRangeUndefined(int* _First, int* _Last, int* _Dest, NativeInterop.random_access_iterator_tag _First_dest_cat, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
@@ -2123,8 +2036,7 @@ internal partial class Module1
 
     internal unsafe static NativeInterop._Undefined_move_tag MakeUndefinedPolygonTag(SHP_Polygon*** a)
     {
-        NativeInterop._Undefined_move_tag result = default(NativeInterop._Undefined_move_tag);
-        return result;
+        return default(NativeInterop._Undefined_move_tag);
     }
 
     internal unsafe static SHP_Polygon** MovePolygonRangeUndefined(SHP_Polygon** _First, SHP_Polygon** _Last, SHP_Polygon** _Dest, NativeInterop.random_access_iterator_tag _First_dest_cat, NativeInterop._Undefined_move_tag __unnamed004, NativeInterop._Range_checked_iterator_tag __unnamed005)
@@ -2362,8 +2274,7 @@ internal partial class Module1
                 {
                     do
                     {
-                        sbyte* value = (sbyte*)(ptr + i);
-                        *value = unchecked((sbyte)(~(*(bitplane + num + (i >> 3)) >> (~i & 7)) & 1));
+                        *(sbyte*)(ptr + i) = unchecked((sbyte)(~(*(bitplane + num + (i >> 3)) >> (~i & 7)) & 1));
                         i++;
                     }
                     while (i < width);
@@ -2473,8 +2384,7 @@ internal partial class Module1
                     {
                         byte b = unchecked((byte)(1 << (~i & 7)));
                         byte* ptr4 = (byte*)((i >> 3) + ptr);
-                        sbyte* value = (sbyte*)ptr4;
-                        *value = unchecked((sbyte)((~b & *ptr4) | (uint)(*ptr3 & b)));
+                        *(sbyte*)ptr4 = unchecked((sbyte)((~b & *ptr4) | (uint)(*ptr3 & b)));
                         ptr3 = 3 + ptr3;
                         i++;
                     }
