@@ -37,7 +37,7 @@ public class xml_node : IDisposable
         {
             *ivalue = Convert.ToInt32(value) ;
         }
-        catch (Exception e)
+        catch (Exception)
         {
             return false;
         }
@@ -52,10 +52,9 @@ public class xml_node : IDisposable
     {
         try
         {
-            IntPtr xip = (IntPtr)Convert.ToInt64(this.value);
-            *ip = xip;
+            *ip = (IntPtr)Convert.ToInt64(value);
         }
-        catch (Exception e)
+        catch (Exception)
         {
             return false;
         }
@@ -68,8 +67,7 @@ public class xml_node : IDisposable
     }
     public void XmlAddTag(string tag)
     {
-        string s = "";
-        children.Add(new xml_node(this, tag, s, s));
+        children.Add(new xml_node(this, tag, "", ""));
     }
 
     public unsafe bool XmlGetChildByName(xml_node* node, string tag)
@@ -107,25 +105,24 @@ public class xml_node : IDisposable
         for (int i = 0; i < children.Count; i++)
             if (children[i].name.ToUpper() == tag.ToUpper())
             {
-                if (!keepprevious) children[i].value = ((Int32)value).ToString();
+                if (!keepprevious) children[i].value = value.ToString();
                 return;
             }
-        children.Add(new xml_node(this, tag, "", ((Int32)value).ToString()));
+        children.Add(new xml_node(this, tag, "", value.ToString()));
     }
     public void XmlSetChildValueByName(string tag, int value)
     {
         for (int i = 0; i < children.Count; i++)
             if (children[i].name.ToUpper() == tag.ToUpper())
             {
-                children[i].value = ((Int32)value).ToString();
+                children[i].value = value.ToString();
                 return;
             }
-        children.Add(new xml_node(this, tag, "", ((Int32)value).ToString()));
+        children.Add(new xml_node(this, tag, "", value.ToString()));
     }
     public int DangerousGetSize()
     {
-        int s = 0;
-        s = name.Length * 2 + (attributes.Length + value.Length) * 2 + 16;
+        int s = name.Length * 2 + (attributes.Length + value.Length) * 2 + 16;
         for (int i = 0; i < children.Count; i++ ) s += children[i].DangerousGetSize();
         return s;
     }
@@ -269,16 +266,15 @@ namespace FilterSpace
             if (fs == null) return;
             fs.children.Clear();
             fs.children.Add(new xml_node(fs, "PinName", "", pin_name));
-            fs.children.Add(new xml_node(fs, "Width", "", ((Int32)Width).ToString()));
-            fs.children.Add(new xml_node(fs, "Height", "", ((Int32)Height).ToString()));
-            fs.children.Add(new xml_node(fs, "Stride", "", ((Int32)Stride).ToString()));
-            fs.children.Add(new xml_node(fs, "Packed", "", ((Int32)Packed).ToString()));
-            fs.children.Add(new xml_node(fs, "Interleaved", "", ((Int32)Interleaved).ToString()));
-            fs.children.Add(new xml_node(fs, "ChannelCount", "", ((Int32)ChannelCount).ToString()));
-            fs.children.Add(new xml_node(fs, "PixelSize", "", ((Int32)PixelSize).ToString()));
+            fs.children.Add(new xml_node(fs, "Width", "", Width.ToString()));
+            fs.children.Add(new xml_node(fs, "Height", "", Height.ToString()));
+            fs.children.Add(new xml_node(fs, "Stride", "", Stride.ToString()));
+            fs.children.Add(new xml_node(fs, "Packed", "", Packed.ToString()));
+            fs.children.Add(new xml_node(fs, "Interleaved", "", Interleaved.ToString()));
+            fs.children.Add(new xml_node(fs, "ChannelCount", "", ChannelCount.ToString()));
+            fs.children.Add(new xml_node(fs, "PixelSize", "", PixelSize.ToString()));
             fs.children.Add(new xml_node(fs, "Data", "", ((Int64)Data).ToString()));
-            string str2 = "";
-            fs.children.Add(new xml_node(fs, "ChannelsBitAllocation", str2, str2));
+            fs.children.Add(new xml_node(fs, "ChannelsBitAllocation", "", ""));
         }
     };
 }
